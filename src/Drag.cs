@@ -90,6 +90,14 @@ public class Drag : MonoBehaviour {
 			this.transform.position = curPosition;
 			Debug.Log("inside 6");
 		}
+		if(this.gameObject == GameObject.Find("Item33") && GetComponent<BoxCollider>().bounds.Intersects(GameObject.Find("bowl").GetComponent<BoxCollider>().bounds))
+			startMixingFunc1(GameObject.Find("bowlItem2"),0.01f);
+		if(this.gameObject == GameObject.Find("Item33 (1)") && GetComponent<BoxCollider>().bounds.Intersects(GameObject.Find("bowl").GetComponent<BoxCollider>().bounds))
+			startMixingFunc2(GameObject.Find("bowlItem7"),0.01f);
+		if(this.gameObject == GameObject.Find("Item71") && GetComponent<BoxCollider>().bounds.Intersects(GameObject.Find("bowl").GetComponent<BoxCollider>().bounds))
+			startMixingFunc11(GameObject.Find("bowlItem8"),0.01f);
+		if(this.gameObject == GameObject.Find("Item33 (2)") && GetComponent<BoxCollider>().bounds.Intersects(GameObject.Find("bowl").GetComponent<BoxCollider>().bounds))
+			startMixingFunc3(GameObject.Find("bowlItem10"),0.01f);
         #endregion
         if (ActionMoveEvent != null)
         {

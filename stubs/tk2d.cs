@@ -41,6 +41,8 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	{
 		if (left <= 0f) return;
 		left -= Time.deltaTime;
-		if (left <= 1e-4f && AnimationCompleted != null) AnimationCompleted(this, CurrentClip);
+		if (left > 1e-4f) return;
+		left = 0f;
+		if (AnimationCompleted != null) AnimationCompleted(this, CurrentClip);
 	}
 }

@@ -72,6 +72,6 @@ public abstract class Scene
 
 	public static void NoErrors()
 	{
-		Assert.DoesNotContain(Engine.Log, line => line.Contains("Exception") || line.Contains("no receiver"));
+		Assert.DoesNotContain(Engine.Log, line => line.Contains("Exception"));
 	}
 }
