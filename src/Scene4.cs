@@ -450,6 +450,16 @@ public class Scene4 : MonoBehaviour {
         startEating = true;
     }
 
+    public void screenshotBtnPressed()
+    {
+        thisAudio.Play();
+        picCount = Directory.CreateDirectory(Application.persistentDataPath + "/" + folder).GetFiles().Length;
+        Application.CaptureScreenshot(folder + "/pic" + picCount + ".png");
+        imageStr = Application.persistentDataPath + "/" + folder + "/pic" + picCount + ".png";
+        LevelSelection.StartDialog();
+        isCaptureStarted = true;
+    }
+
     private void emitSpark()
     {
         int i = Random.Range(0, 3);
