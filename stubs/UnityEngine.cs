@@ -43,7 +43,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool keepOnLoad;
-		public string tag = "Untagged";
+		internal string tag = "Untagged";
 		public Transform transform { get; }
 		public bool activeSelf { get; private set; } = true;
 		public GameObject gameObject { get { return this; } }
