@@ -82,7 +82,7 @@ namespace UnityEngine
 			bool received = false;
 			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
 				received |= Engine.Call(b, methodName, value == null ? new object[0] : new[] { value });
-			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+			if (!received) Engine.Write("SendMessage " + methodName + " has no receiver!");
 		}
 	}
 

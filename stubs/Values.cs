@@ -84,9 +84,10 @@ namespace UnityEngine
 		public TouchPhase phase { get; internal set; }
 	}
 
-	public static class Time
+	// play time, for the stand-ins
+	internal static class Time
 	{
-		public static float time { get; internal set; }
-		public static float deltaTime { get; internal set; }
+		internal static float time { get; set; }
+		internal static float deltaTime { get; set; }
 	}
 }
