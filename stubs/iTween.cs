@@ -44,10 +44,14 @@ public class iTween : MonoBehaviour
 		foreach (iTween tween in target.components.OfType<iTween>()) tween.paused = paused;
 	}
 
-	// a new tween replaces the target's running one of the same kind
+	// a new tween replaces the target's running one of the same kind; the same tween asked again is dropped
 	static void Launch(GameObject target, string kind, Hashtable args)
 	{
-		foreach (iTween old in target.components.OfType<iTween>().Where(t => t.kind == kind).ToList()) Engine.Kill(old);
+		foreach (iTween old in target.components.OfType<iTween>().Where(t => t.kind == kind).ToList())
+		{
+			if (old.args.Count == args.Count && old.args.Keys.Cast<object>().All(key => Equals(old.args[key], args[key]))) return;
+			Engine.Kill(old);
+		}
 		iTween tween = target.AddComponent<iTween>();
 		tween.kind = kind;
 		tween.args = args;

@@ -45,7 +45,9 @@ public class MakingTests : Scene
 		Assert.True(HasDrag(items[6]));
 
 		Engine.Run(1f);
-		DragOnto(items[6], bowl, 4.3f);
+		DragOnto(items[6], bowl, 5.6f);
+		Assert.Equal(0.896f, bowl.transform.localPosition.x, 3);
+		Assert.Equal(-1.1f, bowl.transform.localPosition.y, 3);
 		Assert.Equal("doughafter_sc1_03", Sprite("bowlItem7"));
 		Assert.False(Shows("bowlItem6"));
 		Assert.True(Shows("next"));
