@@ -66,7 +66,7 @@ public class StepTwo : MonoBehaviour
 			{
 				for (int j = 0; j <= 2; j++)
 				{
-					GameObject.Find("bowlItem" + i).GetComponent<MeshRenderer>().enabled = false;
+					GameObject.Find("bowlItem" + j).GetComponent<MeshRenderer>().enabled = false;
 				}
 			}
 			items[count].transform.localPosition = new Vector3(1.146227f, 3.291215f, 0f);
@@ -121,6 +121,7 @@ public class StepTwo : MonoBehaviour
 			yield break;
 		}
 		iTween.MoveTo(peaObj, iTween.Hash("x", 6.95f, "islocal", true, "time", 0.5f, "easeType", "linear", "onComplete", string.Empty, "oncompletetarget", base.gameObject));
+		isCollide = true;
 		bowlMaterials(GameObject.Find("bowlItem1"));
 		PeaPatch++;
 		GameObject.Find("bowlItem1").GetComponent<tk2dSprite>().SetSprite("peainbowl" + PeaPatch + "_03");

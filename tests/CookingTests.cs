@@ -62,17 +62,30 @@ public class CookingTests : Scene
 		Engine.Frame();
 		Assert.False(items[2].activeSelf);
 		Assert.True(HasDrag(items[3]));
+
+		// the salt hides what is in the bowl so far
+		DragOnto(items[3], bowl);
+		Engine.Run(0.1f);
+		DragOnto(items[4], bowl);
+		Assert.False(Shows("bowlItem0"));
+		Assert.False(Shows("bowlItem1"));
+		Assert.False(Shows("bowlItem2"));
 		NoErrors();
 	}
 
 	[Fact]
-	public void PeasDropFromThePodOneByOne()
+	public void PeasDropFromThePodOneByOneThenTheSpoonStirs()
 	{
 		Build(11);
+		items[2].name = "Item33";
 		GameObject pod = GameObject.Find("Item3");
 		for (int i = 0; i < 6; i++) Thing("pea" + i, 0f, 0f, pod);
 		StepTwo soup = Thing("Scene1").AddComponent<StepTwo>();
 		soup.items = items;
+		Engine.Frame();
+		soup.OvenSwitch();
+		Engine.Run(2.1f);
+		DragOnto(items[0], bowl);
 		Engine.Frame();
 		soup.peaFunc();
 		Assert.False(pod.transform.GetChild(5).GetComponent<tk2dButton>().enabled);
@@ -86,6 +99,13 @@ public class CookingTests : Scene
 		Engine.Run(1.5f);
 		Assert.Equal(6.95f, pod.transform.localPosition.x, 3);
 		Assert.Equal(0.744503f, GameObject.Find("Item3 (2)").transform.localPosition.x, 3);
+
+		// the pod's step is over: the first spoon stirs and is not taken in
+		Assert.Equal(-0.22f, items[2].transform.localPosition.x, 3);
+		DragOnto(items[2], bowl, 3f);
+		Assert.Equal("cooking (1)", Sprite("bowlItem2"));
+		Assert.True(items[2].activeSelf);
+		Assert.True(HasDrag(items[2]));
 		NoErrors();
 	}
 
