@@ -42,6 +42,10 @@ Engine.Run(1f);
 for (int i = 0; i < buttons.Length; i++)
 	Console.WriteLine("== level button " + (i + 1) + ": " + (buttons[i].GetComponent<tk2dButton>().enabled ? "open" : "locked"));
 
+if (!buttons[level - 1].GetComponent<tk2dButton>().enabled) {
+	Console.WriteLine("== level button " + level + " is locked: it sends no click, nothing is loaded");
+	return;
+}
 selection.Levels(level);
 Engine.Run(2.5f);
 Console.WriteLine("== level button " + level + " pressed: flavour " + GameManager.Instance.selectedFlavour + ", level " + Application.loadedLevel + " loaded");
