@@ -124,6 +124,7 @@ public class StepTwo : MonoBehaviour
 		isCollide = true;
 		bowlMaterials(GameObject.Find("bowlItem1"));
 		PeaPatch++;
+		peaDropCount = 0;
 		GameObject.Find("bowlItem1").GetComponent<tk2dSprite>().SetSprite("peainbowl" + PeaPatch + "_03");
 		if (TotalPeas == 0)
 		{

@@ -135,6 +135,7 @@ public class mashroomSteptwo : MonoBehaviour
 
 			bowlMaterials (GameObject.Find ("bowlItem1"));
 			PeaPatch++;
+			peaDropCount=0;
 			GameObject.Find ("bowlItem1").GetComponent<tk2dSprite> ().SetSprite ("peainbowl"+PeaPatch+"_03");
 			if (TotalPeas == 0) {
 				peaObj = GameObject.Find ("Item3 (2)");

@@ -109,6 +109,32 @@ public class CookingTests : Scene
 		NoErrors();
 	}
 
+	// each pod drops its own six peas, in the soup, the chicken soup and the batter
+	[Theory]
+	[InlineData(0)]
+	[InlineData(1)]
+	[InlineData(2)]
+	public void EachPodDropsItsOwnSixPeas(int script)
+	{
+		Build(11);
+		GameObject scene = Thing("Scene1");
+		if (script == 0) scene.AddComponent<StepTwo>().items = items;
+		else if (script == 1) scene.AddComponent<ChickenStepTwo>().items = items;
+		else scene.AddComponent<mashroomSteptwo>().items = items;
+		GameObject[] pods = { GameObject.Find("Item3"), GameObject.Find("Item3 (2)") };
+		foreach (GameObject pod in pods) for (int i = 0; i < 6; i++) Thing("pea" + i, 0f, 0f, pod);
+		Engine.Frame();
+		for (int p = 1; p <= 2; p++) {
+			scene.SendMessage("peaFunc");
+			Engine.Run(0.7f);
+			Assert.Equal(0f, pods[p - 1].transform.GetChild(0).GetComponent<tk2dSprite>().color.a);
+			Assert.Equal(p == 1 ? null : "peainbowl1_03", Sprite("bowlItem1"));
+			Engine.Run(4f);
+			Assert.Equal("peainbowl" + p + "_03", Sprite("bowlItem1"));
+		}
+		NoErrors();
+	}
+
 	[Fact]
 	public void ChickenSoupCooksTwiceUnderTheLidThenShowsNext()
 	{
