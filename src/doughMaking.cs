@@ -165,7 +165,7 @@ public void backBtn(){
 					Application.LoadLevel(2);
 				}
 				else if(doughCount==2){
-					Application.LoadLevel(2);
+					doughCount=1;
 					iTween.MoveTo (GameObject.Find ("tk2dCamera"), iTween.Hash ("x", 6.42, "time", 1f, "easeType", "spring", "onComplete", "", "oncompletetarget", this.gameObject));
 				}	
 }

@@ -84,6 +84,13 @@ public class DoughTests : Scene
 		Engine.Run(1.1f);
 		Assert.Equal(12.84f, camera.transform.position.x, 3);
 		Assert.Equal("frymoud22", Sprite("shapes (3)1"));
+		making.backBtn();
+		Engine.Run(1.1f);
+		Assert.Equal(6.42f, camera.transform.position.x, 3);
+		Assert.True(Shows("next1"));
+		making.nextBtn();
+		Engine.Run(1.1f);
+		Assert.Equal(12.84f, camera.transform.position.x, 3);
 
 		making.OvenSwitch();
 		Assert.True(making.flame.activeSelf);
