@@ -19,7 +19,6 @@ public class Drag : MonoBehaviour {
 	private bool isMain;
 	private float value;
 	void OnMouseDown() {
-        #region Added_For_Drag_Reforming
         initialPos.x = this.transform.position.x;
 		initialPos.y = this.transform.position.y;
         initialPos.z = this.transform.position.z;
@@ -34,8 +33,6 @@ public class Drag : MonoBehaviour {
         {
             ActionDownEvent();
         }
-        #endregion
-        #region Default
         temp = this.gameObject.GetComponent<MeshRenderer>().sortingOrder;
 		if (GameManager.Instance.Arrcount == 5)
 		{
@@ -52,7 +49,6 @@ public class Drag : MonoBehaviour {
 			GameObject.Find("PointerBake").GetComponent<MeshRenderer>().enabled = true;
 
 		}
-        #endregion        
         iTween.Pause(this.gameObject);
 	}
 
@@ -61,14 +57,11 @@ public class Drag : MonoBehaviour {
 		}
     void OnMouseDrag()
     {
-        #region Drag_Logic
         Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
 		Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
 		this.transform.position = curPosition;
-        #endregion
 
         Debug.Log("inside draggg");
-        #region Default
         if (this.gameObject == GameObject.Find("Item888"))
         {
 			curPosition.x = Mathf.Clamp( curPosition.x,10,12.6f);
@@ -98,7 +91,6 @@ public class Drag : MonoBehaviour {
 			startMixingFunc11(GameObject.Find("bowlItem8"),0.01f);
 		if(this.gameObject == GameObject.Find("Item33 (2)") && GetComponent<BoxCollider>().bounds.Intersects(GameObject.Find("bowl").GetComponent<BoxCollider>().bounds))
 			startMixingFunc3(GameObject.Find("bowlItem10"),0.01f);
-        #endregion
         if (ActionMoveEvent != null)
         {
             ActionMoveEvent();
@@ -107,14 +99,11 @@ public class Drag : MonoBehaviour {
 
     void OnMouseUp()
     {
-        #region Dragging_Reforming
         if (GameManager.Instance.Arrcount != 8)
         {
                 this.transform.position = new Vector3(initialPos.x, initialPos.y, initialPos.z);
         }
         iTween.Resume(this.gameObject);
-        #endregion
-        #region Mouse_Up_Logic
         if (ActionUpEvent != null)
         {
             ActionUpEvent();
@@ -141,7 +130,6 @@ public class Drag : MonoBehaviour {
 		{
 			GameObject.Find("PointerBake").GetComponent<MeshRenderer>().enabled = false;
 		}
-        #endregion
     }
     void startMixingFunc2(GameObject obj, float inc)
     {
