@@ -32,7 +32,7 @@ public class StepTwo : MonoBehaviour
 		GameObject.Find("next").GetComponent<tk2dButton>().enabled = false;
 		GameObject.Find("next").GetComponent<MeshRenderer>().enabled = false;
 		GameObject.Find("offBtn").GetComponent<tk2dButton>().enabled = false;
-		Object.Destroy(GameObject.Find("Game").GetComponent<Animator>(), 5f);
+		Destroy(GameObject.Find("Game").GetComponent<Animator>(), 5f);
 		GameObject.Find("ButtonsText").gameObject.transform.GetChild(1).GetComponent<MeshRenderer>().enabled = false;
 		GameObject.Find("ButtonsText").gameObject.transform.GetChild(0).GetComponent<MeshRenderer>().enabled = true;
 		GameManager.Instance.Arrcount = 2;
@@ -88,18 +88,18 @@ public class StepTwo : MonoBehaviour
 	{
 		GameObject.Find("bowl").GetComponent<tk2dSprite>().SetSprite("bowl_03");
 		GameObject.Find("bowl").transform.GetChild(0).GetComponent<MeshRenderer>().enabled = false;
-		iTween.MoveTo(GameObject.Find("bowl"), iTween.Hash("x", 0.5595913f, "islocal", true, "time", 1f, "onComplete", "peaMove", "oncompletetarget", base.gameObject));
+		iTween.MoveTo(GameObject.Find("bowl"), iTween.Hash("x", 0.5595913f, "islocal", true, "time", 1f, "onComplete", "peaMove", "oncompletetarget", gameObject));
 	}
 
 	private IEnumerator Tool3Fun(float time)
 	{
 		yield return new WaitForSeconds(time);
-		iTween.MoveTo(peaObj, iTween.Hash("x", 0.744503f, "islocal", true, "time", 0.3f, "easeType", "linear", "onComplete", string.Empty, "oncompletetarget", base.gameObject));
+		iTween.MoveTo(peaObj, iTween.Hash("x", 0.744503f, "islocal", true, "time", 0.3f, "easeType", "linear", "onComplete", string.Empty, "oncompletetarget", gameObject));
 	}
 
 	private void peaMove()
 	{
-		iTween.MoveTo(peaObj, iTween.Hash("x", 0.744503f, "islocal", true, "time", 0.3f, "easeType", "linear", "onComplete", string.Empty, "oncompletetarget", base.gameObject));
+		iTween.MoveTo(peaObj, iTween.Hash("x", 0.744503f, "islocal", true, "time", 0.3f, "easeType", "linear", "onComplete", string.Empty, "oncompletetarget", gameObject));
 	}
 
 	public void peaFunc()
@@ -116,11 +116,11 @@ public class StepTwo : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		if (peaDropCount < 6)
 		{
-			float num = peaObj.transform.GetChild(peaDropCount).gameObject.transform.localPosition.y;
-			iTween.MoveTo(peaObj.transform.GetChild(peaDropCount).gameObject, iTween.Hash("y", num - 2f, "islocal", true, "time", 0.1f, "easeType", "easeinbounce", "onComplete", "peaDestroy", "oncompletetarget", base.gameObject));
+			float yPos = peaObj.transform.GetChild(peaDropCount).gameObject.transform.localPosition.y;
+			iTween.MoveTo(peaObj.transform.GetChild(peaDropCount).gameObject, iTween.Hash("y", yPos - 2f, "islocal", true, "time", 0.1f, "easeType", "easeinbounce", "onComplete", "peaDestroy", "oncompletetarget", gameObject));
 			yield break;
 		}
-		iTween.MoveTo(peaObj, iTween.Hash("x", 6.95f, "islocal", true, "time", 0.5f, "easeType", "linear", "onComplete", string.Empty, "oncompletetarget", base.gameObject));
+		iTween.MoveTo(peaObj, iTween.Hash("x", 6.95f, "islocal", true, "time", 0.5f, "easeType", "linear", "onComplete", string.Empty, "oncompletetarget", gameObject));
 		isCollide = true;
 		bowlMaterials(GameObject.Find("bowlItem1"));
 		PeaPatch++;
@@ -227,8 +227,8 @@ public class StepTwo : MonoBehaviour
 
 	private void removeDrag(GameObject obj)
 	{
-		Object.Destroy(obj.GetComponent<Drag>());
-		Object.Destroy(obj.GetComponent<BoxCollider>());
+		Destroy(obj.GetComponent<Drag>());
+		Destroy(obj.GetComponent<BoxCollider>());
 	}
 
 	private void blinking(GameObject obj1)
@@ -273,7 +273,7 @@ public class StepTwo : MonoBehaviour
 		if (!isOvenSwitchEnable)
 		{
 			isOvenSwitchEnable = true;
-			iTween.MoveTo(GameObject.Find("bowl"), iTween.Hash("x", 1.376944f, "islocal", true, "time", 2f, "easeType", "linear", "onComplete", "enableFirstTool", "oncompletetarget", base.gameObject));
+			iTween.MoveTo(GameObject.Find("bowl"), iTween.Hash("x", 1.376944f, "islocal", true, "time", 2f, "easeType", "linear", "onComplete", "enableFirstTool", "oncompletetarget", gameObject));
 			GameObject.Find("burnerOn").transform.GetComponent<MeshRenderer>().enabled = true;
 			GameObject.Find("ButtonsText").gameObject.transform.GetChild(1).GetComponent<MeshRenderer>().enabled = true;
 			GameObject.Find("ButtonsText").gameObject.transform.GetChild(0).GetComponent<MeshRenderer>().enabled = false;

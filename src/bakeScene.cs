@@ -70,8 +70,8 @@ public class bakeScene : MonoBehaviour
 
 	private void removeDrag(GameObject obj)
 	{
-		Object.Destroy(obj.GetComponent<Drag>());
-		Object.Destroy(obj.GetComponent<BoxCollider>());
+		Destroy(obj.GetComponent<Drag>());
+		Destroy(obj.GetComponent<BoxCollider>());
 	}
 
 	private void blinking(GameObject obj1)
