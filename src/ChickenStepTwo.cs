@@ -30,8 +30,8 @@ public class ChickenStepTwo : MonoBehaviour
 		GameObject.Find ("next").GetComponent<MeshRenderer> ().enabled = false;
 		GameObject.Find ("offBtn").GetComponent<tk2dButton> ().enabled = false;
 		Destroy(GameObject.Find ("Game").GetComponent<Animator> (),5.0f);
-		GameObject.Find ("ButtonsText").gameObject.transform.GetChild (1).GetComponent<MeshRenderer> ().enabled = false;
-		GameObject.Find ("ButtonsText").gameObject.transform.GetChild (0).GetComponent<MeshRenderer> ().enabled = true;
+		GameObject.Find ("ButtonsText").transform.GetChild (1).GetComponent<MeshRenderer> ().enabled = false;
+		GameObject.Find ("ButtonsText").transform.GetChild (0).GetComponent<MeshRenderer> ().enabled = true;
 		GameManager.Instance.Arrcount = 2;
 	}
 
@@ -80,7 +80,7 @@ public class ChickenStepTwo : MonoBehaviour
 	void changeTextnComeBack ()
 	{
 		GameObject.Find ("bowl").GetComponent<tk2dSprite> ().SetSprite ("bowl_03");
-		GameObject.Find ("bowl").gameObject.transform.GetChild (0).GetComponent<MeshRenderer> ().enabled = false;
+		GameObject.Find ("bowl").transform.GetChild (0).GetComponent<MeshRenderer> ().enabled = false;
 		iTween.MoveTo (GameObject.Find ("bowl"), iTween.Hash ("x", 0.5595913f, "islocal", true, "time", 1.0f,
 			"onComplete", "peaMove", "oncompletetarget", gameObject));
 	}
@@ -103,9 +103,9 @@ public class ChickenStepTwo : MonoBehaviour
 
 	public void peaFunc ()
 	{
-		for (int i = 0; i < peaObj.gameObject.transform.childCount; i++) {
+		for (int i = 0; i < peaObj.transform.childCount; i++) {
 
-			peaObj.gameObject.transform.GetChild (i).GetComponent<tk2dButton> ().enabled = false;
+			peaObj.transform.GetChild (i).GetComponent<tk2dButton> ().enabled = false;
 		}
 		StartCoroutine (peaMovement ());
 	}
@@ -115,7 +115,7 @@ public class ChickenStepTwo : MonoBehaviour
 		yield return new WaitForSeconds (0.5f);
 
 		if (peaDropCount < 6) {
-			float yPos = peaObj.transform.GetChild (peaDropCount).gameObject.transform.localPosition.y;
+			float yPos = peaObj.transform.GetChild (peaDropCount).localPosition.y;
 
 			iTween.MoveTo (peaObj.transform.GetChild (peaDropCount).gameObject, iTween.Hash ("y", yPos - 2.0f, "islocal", true, "time", 0.1f,
 				"easeType", "easeinbounce", "onComplete", "peaDestroy", "oncompletetarget", gameObject));
@@ -146,7 +146,7 @@ public class ChickenStepTwo : MonoBehaviour
 
 	void peaDestroy ()
 	{
-		peaObj.transform.GetChild (peaDropCount).gameObject.GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, 0f);
+		peaObj.transform.GetChild (peaDropCount).GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, 0f);
 		peaDropCount++;
 		StartCoroutine (peaMovement ());
 	
@@ -266,9 +266,9 @@ public class ChickenStepTwo : MonoBehaviour
 
 			iTween.MoveTo (GameObject.Find ("bowl"), iTween.Hash ("x", 1.376944f, "islocal", true, "time", 2.0f, "easeType", "linear",
 				"onComplete", "enableFirstTool", "oncompletetarget", gameObject));
-			GameObject.Find("burnerOn").transform.GetComponent<MeshRenderer>().enabled =true;
-			GameObject.Find ("ButtonsText").gameObject.transform.GetChild (1).GetComponent<MeshRenderer> ().enabled = true;
-			GameObject.Find ("ButtonsText").gameObject.transform.GetChild (0).GetComponent<MeshRenderer> ().enabled = false;
+			GameObject.Find("burnerOn").GetComponent<MeshRenderer>().enabled =true;
+			GameObject.Find ("ButtonsText").transform.GetChild (1).GetComponent<MeshRenderer> ().enabled = true;
+			GameObject.Find ("ButtonsText").transform.GetChild (0).GetComponent<MeshRenderer> ().enabled = false;
 		}
 	}
 
@@ -308,8 +308,8 @@ public class ChickenStepTwo : MonoBehaviour
 
 			GameObject.Find ("bowlItem9").GetComponent<MeshRenderer> ().enabled = false;
 			GameObject.Find ("onBtn").GetComponent<tk2dButton>().enabled = false;
-			GameObject.Find ("ButtonsText").gameObject.transform.GetChild (1).GetComponent<MeshRenderer> ().enabled = false;
-			GameObject.Find ("ButtonsText").gameObject.transform.GetChild (0).GetComponent<MeshRenderer> ().enabled = true;
+			GameObject.Find ("ButtonsText").transform.GetChild (1).GetComponent<MeshRenderer> ().enabled = false;
+			GameObject.Find ("ButtonsText").transform.GetChild (0).GetComponent<MeshRenderer> ().enabled = true;
 			GameObject.Find("burnerOn").GetComponent<MeshRenderer>().enabled = false;
 			GameObject.Find("next").GetComponent<tk2dButton>().enabled = true;
 			GameObject.Find("next").GetComponent<MeshRenderer>().enabled = true;

@@ -208,8 +208,8 @@ public class Drag : MonoBehaviour {
 				iTween.MoveTo(GameObject.Find("Item33 (2)"), iTween.Hash("x",-4.98f,"islocal",true));
 				GameObject.Find("onBtn").GetComponent<tk2dButton>().enabled = false;
 				GameObject.Find("toolsBG").SetActive(false);
-				GameObject.Find("ButtonsText").gameObject.transform.GetChild(1).GetComponent<MeshRenderer>().enabled = false;
-				GameObject.Find("ButtonsText").gameObject.transform.GetChild(0).GetComponent<MeshRenderer>().enabled = true;
+				GameObject.Find("ButtonsText").transform.GetChild(1).GetComponent<MeshRenderer>().enabled = false;
+				GameObject.Find("ButtonsText").transform.GetChild(0).GetComponent<MeshRenderer>().enabled = true;
 			}
 			GameObject.Find("next").GetComponent<tk2dButton>().enabled = true;
 			GameObject.Find("next").GetComponent<MeshRenderer>().enabled = true;
@@ -264,7 +264,7 @@ public class Drag : MonoBehaviour {
 			{
 				isMashroomtool = true;
 				GameObject.Find("burnerOn").GetComponent<MeshRenderer>().enabled = false ;
-				iTween.MoveTo(GameObject.Find("bowl"),iTween.Hash("x",7.58f,"islocal",true,"time",2f,"easeType","linear","onComplete","changeTexturenComeBack","oncompletetarget",transform.gameObject));
+				iTween.MoveTo(GameObject.Find("bowl"),iTween.Hash("x",7.58f,"islocal",true,"time",2f,"easeType","linear","onComplete","changeTexturenComeBack","oncompletetarget",gameObject));
 				GameObject.Find("Item16").GetComponent<MeshRenderer>().enabled = false;
 			}
 		}
@@ -272,14 +272,14 @@ public class Drag : MonoBehaviour {
 	void changeTexturenComeBack()
 	{
 		GameObject.Find("bowlItem3").GetComponent<MeshRenderer>().enabled = false ;
-		iTween.MoveTo(GameObject.Find("bowl"),iTween.Hash("x",1.376944f,"islocal",true,"time",2f,"easeType","linear","onComplete","enableBurner","oncompletetarget",transform.gameObject));
+		iTween.MoveTo(GameObject.Find("bowl"),iTween.Hash("x",1.376944f,"islocal",true,"time",2f,"easeType","linear","onComplete","enableBurner","oncompletetarget",gameObject));
 	}
 	void enableBurner()
 	{
 			GameObject.Find("burnerOn").GetComponent<MeshRenderer>().enabled = true ;
-			iTween.MoveTo(GameObject.Find("Bg2 (2)"),iTween.Hash("x",4.650667f,"islocal",true,"time",2f,"easeType","linear","onComplete","","oncompletetarget",transform.gameObject));
-			iTween.MoveTo(GameObject.Find("Item7"),iTween.Hash("x",-1.097042f,"islocal",true,"time",2f,"easeType","linear","onComplete","","oncompletetarget",transform.gameObject));
-			iTween.MoveTo(GameObject.Find("Item8"),iTween.Hash("x",2.566892f,"islocal",true,"time",2f,"easeType","linear","onComplete","","oncompletetarget",transform.gameObject));
+			iTween.MoveTo(GameObject.Find("Bg2 (2)"),iTween.Hash("x",4.650667f,"islocal",true,"time",2f,"easeType","linear","onComplete","","oncompletetarget",gameObject));
+			iTween.MoveTo(GameObject.Find("Item7"),iTween.Hash("x",-1.097042f,"islocal",true,"time",2f,"easeType","linear","onComplete","","oncompletetarget",gameObject));
+			iTween.MoveTo(GameObject.Find("Item8"),iTween.Hash("x",2.566892f,"islocal",true,"time",2f,"easeType","linear","onComplete","","oncompletetarget",gameObject));
 			GameObject.Find("Scene1").SendMessage("updateNext");
 	}
 
@@ -312,9 +312,9 @@ public class Drag : MonoBehaviour {
 			{
 				isWhisker = true;
 				GameObject.Find("Item91").GetComponent<MeshRenderer>().enabled = false ;
-				iTween.MoveTo(GameObject.Find("Item10"),iTween.Hash("x",-1.158278f,"islocal",true,"time",2f,"easeType","linear","onComplete","","oncompletetarget",transform.gameObject));
-				iTween.MoveTo(GameObject.Find("Item11"),iTween.Hash("x",0.09723854f,"islocal",true,"time",2f,"easeType","linear","onComplete","","oncompletetarget",transform.gameObject));
-				iTween.MoveTo(GameObject.Find("Bg2 (2)"),iTween.Hash("x",-4.650667f,"islocal",true,"time",0.1f,"easeType","linear","onComplete","enableNextTools","oncompletetarget",transform.gameObject));
+				iTween.MoveTo(GameObject.Find("Item10"),iTween.Hash("x",-1.158278f,"islocal",true,"time",2f,"easeType","linear","onComplete","","oncompletetarget",gameObject));
+				iTween.MoveTo(GameObject.Find("Item11"),iTween.Hash("x",0.09723854f,"islocal",true,"time",2f,"easeType","linear","onComplete","","oncompletetarget",gameObject));
+				iTween.MoveTo(GameObject.Find("Bg2 (2)"),iTween.Hash("x",-4.650667f,"islocal",true,"time",0.1f,"easeType","linear","onComplete","enableNextTools","oncompletetarget",gameObject));
 			}
 		}
 	}
@@ -345,8 +345,8 @@ public class Drag : MonoBehaviour {
 			{
 				isBowlDone = true;
 				GameObject.Find("onBtn").GetComponent<tk2dButton>().enabled = false;
-				GameObject.Find("ButtonsText").gameObject.transform.GetChild(1).GetComponent<MeshRenderer>().enabled = false;
-				GameObject.Find("ButtonsText").gameObject.transform.GetChild(0).GetComponent<MeshRenderer>().enabled = true;
+				GameObject.Find("ButtonsText").transform.GetChild(1).GetComponent<MeshRenderer>().enabled = false;
+				GameObject.Find("ButtonsText").transform.GetChild(0).GetComponent<MeshRenderer>().enabled = true;
 				GameObject.Find("Item133").GetComponent<MeshRenderer>().enabled = false;
 				GameObject.Find("Item12bg").GetComponent<MeshRenderer>().enabled = false;
 				GameObject.Find("next").GetComponent<tk2dButton>().enabled = true;
@@ -385,7 +385,7 @@ public class Drag : MonoBehaviour {
 			GameObject.Find("Tool").GetComponent<tk2dSprite>().color = new Color(1,1,1,0);
 			GameObject.Find("next").GetComponent<tk2dButton>().enabled = true;
 			GameObject.Find("next").GetComponent<MeshRenderer>().enabled = true;
-			GameObject.Find("Sparks").gameObject.transform.GetChild(0).GetComponent<ParticleSystem>().Play();
+			GameObject.Find("Sparks").transform.GetChild(0).GetComponent<ParticleSystem>().Play();
 
 		}
 	}

@@ -288,7 +288,7 @@ public class Scene4 : MonoBehaviour {
     {
         for (int i = 1; i <= 6; i++)
         {
-            GameObject.Find("sauceDialgue").transform.GetChild(i).gameObject.GetComponent<tk2dSprite>().SetSprite(sauceTypes + "sauce (" + i + ")");
+            GameObject.Find("sauceDialgue").transform.GetChild(i).GetComponent<tk2dSprite>().SetSprite(sauceTypes + "sauce (" + i + ")");
         }
     }
 
@@ -318,8 +318,8 @@ public class Scene4 : MonoBehaviour {
             {
                 for (int j = 0; j < dialgues[i].transform.childCount; j++)
                 {
-                    float x = dialgues[i].transform.GetChild(j).gameObject.transform.localScale.x;
-                    float y = dialgues[i].transform.GetChild(j).gameObject.transform.localScale.y;
+                    float x = dialgues[i].transform.GetChild(j).localScale.x;
+                    float y = dialgues[i].transform.GetChild(j).localScale.y;
                     if (j != 0)
                     {
                         iTween.ScaleTo(dialgues[i].transform.GetChild(j).gameObject, iTween.Hash("x", x + 0.1f, "y", y + 0.1f, "easeType", iTween.EaseType.easeInBounce, "time", 0.1f));
@@ -463,7 +463,7 @@ public class Scene4 : MonoBehaviour {
     private void emitSpark()
     {
         int i = Random.Range(0, 3);
-        GameObject.Find("Sparking").gameObject.transform.GetChild(i).GetComponent<ParticleSystem>().Play();
+        GameObject.Find("Sparking").transform.GetChild(i).GetComponent<ParticleSystem>().Play();
     }
     IEnumerator particleSys()
     {

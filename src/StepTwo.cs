@@ -33,8 +33,8 @@ public class StepTwo : MonoBehaviour
 		GameObject.Find("next").GetComponent<MeshRenderer>().enabled = false;
 		GameObject.Find("offBtn").GetComponent<tk2dButton>().enabled = false;
 		Destroy(GameObject.Find("Game").GetComponent<Animator>(), 5f);
-		GameObject.Find("ButtonsText").gameObject.transform.GetChild(1).GetComponent<MeshRenderer>().enabled = false;
-		GameObject.Find("ButtonsText").gameObject.transform.GetChild(0).GetComponent<MeshRenderer>().enabled = true;
+		GameObject.Find("ButtonsText").transform.GetChild(1).GetComponent<MeshRenderer>().enabled = false;
+		GameObject.Find("ButtonsText").transform.GetChild(0).GetComponent<MeshRenderer>().enabled = true;
 		GameManager.Instance.Arrcount = 2;
 	}
 
@@ -104,9 +104,9 @@ public class StepTwo : MonoBehaviour
 
 	public void peaFunc()
 	{
-		for (int i = 0; i < peaObj.gameObject.transform.childCount; i++)
+		for (int i = 0; i < peaObj.transform.childCount; i++)
 		{
-			peaObj.gameObject.transform.GetChild(i).GetComponent<tk2dButton>().enabled = false;
+			peaObj.transform.GetChild(i).GetComponent<tk2dButton>().enabled = false;
 		}
 		StartCoroutine(peaMovement());
 	}
@@ -116,7 +116,7 @@ public class StepTwo : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		if (peaDropCount < 6)
 		{
-			float yPos = peaObj.transform.GetChild(peaDropCount).gameObject.transform.localPosition.y;
+			float yPos = peaObj.transform.GetChild(peaDropCount).localPosition.y;
 			iTween.MoveTo(peaObj.transform.GetChild(peaDropCount).gameObject, iTween.Hash("y", yPos - 2f, "islocal", true, "time", 0.1f, "easeType", "easeinbounce", "onComplete", "peaDestroy", "oncompletetarget", gameObject));
 			yield break;
 		}
@@ -148,7 +148,7 @@ public class StepTwo : MonoBehaviour
 
 	private void peaDestroy()
 	{
-		peaObj.transform.GetChild(peaDropCount).gameObject.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, 0f);
+		peaObj.transform.GetChild(peaDropCount).GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, 0f);
 		peaDropCount++;
 		StartCoroutine(peaMovement());
 	}
@@ -274,9 +274,9 @@ public class StepTwo : MonoBehaviour
 		{
 			isOvenSwitchEnable = true;
 			iTween.MoveTo(GameObject.Find("bowl"), iTween.Hash("x", 1.376944f, "islocal", true, "time", 2f, "easeType", "linear", "onComplete", "enableFirstTool", "oncompletetarget", gameObject));
-			GameObject.Find("burnerOn").transform.GetComponent<MeshRenderer>().enabled = true;
-			GameObject.Find("ButtonsText").gameObject.transform.GetChild(1).GetComponent<MeshRenderer>().enabled = true;
-			GameObject.Find("ButtonsText").gameObject.transform.GetChild(0).GetComponent<MeshRenderer>().enabled = false;
+			GameObject.Find("burnerOn").GetComponent<MeshRenderer>().enabled = true;
+			GameObject.Find("ButtonsText").transform.GetChild(1).GetComponent<MeshRenderer>().enabled = true;
+			GameObject.Find("ButtonsText").transform.GetChild(0).GetComponent<MeshRenderer>().enabled = false;
 		}
 	}
 

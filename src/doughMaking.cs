@@ -100,7 +100,7 @@ private void resetHand(){
 				isShapeCollide = true;
 				GameObject.Find ("PointerBake").GetComponent<MeshRenderer> ().enabled = false;
 
-					GameObject.Find ("fryshapea").gameObject.transform.GetChild(steamCount).GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 1);
+					GameObject.Find ("fryshapea").transform.GetChild(steamCount).GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 1);
 
 					steaminHnad.SetActive (false);
 						iTween.MoveTo(GameObject.Find("Hand"),iTween.Hash("x",-5.52f,"time",1f,"islocal",true,"easeType","linear","onComplete","resetHand","oncompletetarget",this.gameObject));
@@ -122,7 +122,7 @@ private void resetHand(){
 				tool.SetActive(false);
 				int temp=count+1;
 				if(count<3){
-					shapes[itemSelected].gameObject.transform.GetChild(count).GetComponent<MeshRenderer>().enabled=true;
+					shapes[itemSelected].transform.GetChild(count).GetComponent<MeshRenderer>().enabled=true;
 					GameObject.Find("Dough111").GetComponent<tk2dSprite>().SetSprite("patch"+itemSelected+temp);
  					count++;
 				  updatePositions();
@@ -256,11 +256,11 @@ public void backBtn(){
 		
 			
 				for(int i=0;i<=2;i++){
-				shapes[0].gameObject.transform.GetChild(i).GetComponent<MeshRenderer>().enabled=false;
-				shapes[1].gameObject.transform.GetChild(i).GetComponent<MeshRenderer>().enabled=false;
-				shapes[2].gameObject.transform.GetChild(i).GetComponent<MeshRenderer>().enabled=false;
-				shapes[3].gameObject.transform.GetChild(i).GetComponent<MeshRenderer>().enabled=false;
-				shapes[4].gameObject.transform.GetChild(i).GetComponent<MeshRenderer>().enabled=false;
+				shapes[0].transform.GetChild(i).GetComponent<MeshRenderer>().enabled=false;
+				shapes[1].transform.GetChild(i).GetComponent<MeshRenderer>().enabled=false;
+				shapes[2].transform.GetChild(i).GetComponent<MeshRenderer>().enabled=false;
+				shapes[3].transform.GetChild(i).GetComponent<MeshRenderer>().enabled=false;
+				shapes[4].transform.GetChild(i).GetComponent<MeshRenderer>().enabled=false;
 
 		}
 		
@@ -270,7 +270,7 @@ public void backBtn(){
 		
 		yield return new WaitForSeconds(1f);
 		if(count<4){
-		shapes[itemSelected].gameObject.transform.GetChild(count-1).GetComponent<MeshRenderer>().enabled=false;
+		shapes[itemSelected].transform.GetChild(count-1).GetComponent<MeshRenderer>().enabled=false;
 			tool.SetActive(true);
 		}
 		StartCoroutine(adddrag());
@@ -281,7 +281,7 @@ public void backBtn(){
 		
 		GameObject.Find("SPARKLE (2)").GetComponent<AudioSource>().Play ();
 		int currentRandomSys=Random.Range(0,3);
-		GameObject.Find("Sparks (2)").gameObject.transform.GetChild(currentRandomSys).GetComponent<ParticleSystem>().Play();
+		GameObject.Find("Sparks (2)").transform.GetChild(currentRandomSys).GetComponent<ParticleSystem>().Play();
 	}
 
 	 IEnumerator doughSteam(GameObject obj,float inc){

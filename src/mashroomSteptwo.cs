@@ -113,8 +113,8 @@ public class mashroomSteptwo : MonoBehaviour
 
 	public void peaFunc()
 	{
-		for (int i=0; i<peaObj.gameObject.transform.childCount; i++) {
-						peaObj.gameObject.transform.GetChild (i).GetComponent<tk2dButton> ().enabled = false;
+		for (int i=0; i<peaObj.transform.childCount; i++) {
+						peaObj.transform.GetChild (i).GetComponent<tk2dButton> ().enabled = false;
 				}
 
 		StartCoroutine (peaMovement ());
@@ -126,7 +126,7 @@ public class mashroomSteptwo : MonoBehaviour
 		yield return new WaitForSeconds (0.5f);
 
 		if (peaDropCount < 6) {
-			float yPos =  	peaObj.transform.GetChild (peaDropCount).gameObject.transform.localPosition.y;
+			float yPos =  	peaObj.transform.GetChild (peaDropCount).localPosition.y;
 			iTween.MoveTo (peaObj.transform.GetChild (peaDropCount).gameObject, iTween.Hash ("y",yPos-2f,  "islocal", true, "time", 0.1f, "easeType", "easeinbounce",
 		                                                    "onComplete", "peaDestroy", "oncompletetarget", gameObject));
 				} else {
@@ -161,7 +161,7 @@ public class mashroomSteptwo : MonoBehaviour
 	void peaDestroy()
 	{
 
-		peaObj.transform.GetChild (peaDropCount).gameObject.GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, 0f);
+		peaObj.transform.GetChild (peaDropCount).GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, 0f);
 		peaDropCount++;
 		StartCoroutine (peaMovement ());
 	}
@@ -281,9 +281,9 @@ public class mashroomSteptwo : MonoBehaviour
 						iTween.MoveTo (GameObject.Find ("bowl"), iTween.Hash ("x", 1.376944f, "islocal", true, "time", 2f, "easeType", "linear",
 		                                                    "onComplete", "enableFirstTool", "oncompletetarget", gameObject));
 
-			GameObject.Find ("burnerOn").transform.GetComponent<MeshRenderer> ().enabled = true;
-			GameObject.Find ("ButtonsText").gameObject.transform.GetChild (1).GetComponent<MeshRenderer>().enabled = true;
-			 GameObject.Find ("ButtonsText").gameObject.transform.GetChild (0).GetComponent<MeshRenderer>().enabled = false;
+			GameObject.Find ("burnerOn").GetComponent<MeshRenderer> ().enabled = true;
+			GameObject.Find ("ButtonsText").transform.GetChild (1).GetComponent<MeshRenderer>().enabled = true;
+			 GameObject.Find ("ButtonsText").transform.GetChild (0).GetComponent<MeshRenderer>().enabled = false;
 	}
 	}
 
@@ -370,7 +370,7 @@ public class mashroomSteptwo : MonoBehaviour
 	{
 		GameObject.Find ("SPARKLE (2)").GetComponent<AudioSource> ().Play ();
 		int tempVal = Random.Range(0,3);
-		GameObject.Find ("Sparks").gameObject.transform.GetChild (tempVal).GetComponent<ParticleSystem> ().Play ();
+		GameObject.Find ("Sparks").transform.GetChild (tempVal).GetComponent<ParticleSystem> ().Play ();
 	}
 
 	}

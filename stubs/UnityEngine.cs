@@ -46,7 +46,6 @@ namespace UnityEngine
 		internal string tag = "Untagged";
 		public Transform transform { get; }
 		public bool activeSelf { get; private set; } = true;
-		public GameObject gameObject { get { return this; } }
 		internal bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public GameObject(string name)
