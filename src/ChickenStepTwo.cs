@@ -22,7 +22,7 @@ public class ChickenStepTwo : MonoBehaviour
 		
 	void Start ()
 	{
-		adsManager.Instance.showAdmobIntertitial ();
+		adsManager.Instance.showAdmobInterstitial ();
 
 		peaObj = GameObject.Find ("Item3");
 		thisAudio = GetComponent<AudioSource> ();
@@ -175,7 +175,7 @@ public class ChickenStepTwo : MonoBehaviour
 	{
 		yield return new WaitForSeconds (delay);
 		items [count].SetActive (false);
-		CallParticleSytem ();
+		CallParticleSystem ();
 		if (count < items.Length - 1) {
 			if (count == 4 && IsSalt == false) {
 				IsSalt = true;
@@ -352,7 +352,7 @@ public class ChickenStepTwo : MonoBehaviour
 
 	}
 
-	void CallParticleSytem()
+	void CallParticleSystem()
 	{
 		if (GameManager.Instance.selectedFlavour == 3) {
 			GameObject.Find("mashroom").GetComponent<ParticleSystem>().Play();

@@ -25,7 +25,7 @@ public class StepTwo : MonoBehaviour
 
 	private void Start()
 	{
-		adsManager.Instance.showAdmobIntertitial();
+		adsManager.Instance.showAdmobInterstitial();
 		Debug.Log("selected flavour step2" + GameManager.Instance.selectedFlavour);
 		peaObj = GameObject.Find("Item3");
 		thisAudio = GetComponent<AudioSource>();
@@ -174,7 +174,7 @@ public class StepTwo : MonoBehaviour
 	{
 		yield return new WaitForSeconds(delay);
 		items[count].SetActive(false);
-		CallParticleSytem();
+		CallParticleSystem();
 		if (count < items.Length - 1)
 		{
 			count++;
@@ -291,7 +291,7 @@ public class StepTwo : MonoBehaviour
 		StartCoroutine(updateNextTool(0f));
 	}
 
-	private void CallParticleSytem()
+	private void CallParticleSystem()
 	{
 		if (GameManager.Instance.selectedFlavour == 3)
 		{

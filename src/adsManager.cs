@@ -34,7 +34,7 @@ public class adsManager {
 		
 	}
 
-	public void intializeAllAds()
+	public void initializeAllAds()
 	{
 		RequestAdmob ();
 		RequestInterstitial();
@@ -71,12 +71,12 @@ public class adsManager {
 		banner.Show ();
 	}
 
-	public void showAdmobIntertitial()
+	public void showAdmobInterstitial()
 	{
 		interstitial.Show();
 	}
 
-	public void showleadBoltIntertitial()
+	public void showLeadBoltInterstitial()
 	{
 	}
 

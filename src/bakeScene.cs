@@ -15,7 +15,7 @@ public class bakeScene : MonoBehaviour
 
 	private void Start()
 	{
-		adsManager.Instance.showAdmobIntertitial();
+		adsManager.Instance.showAdmobInterstitial();
 		thisAudio = GetComponent<AudioSource>();
 		addDrag(items[count]);
 		blinking(items[count]);

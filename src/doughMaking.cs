@@ -63,7 +63,7 @@ public void OvenSwitch(){
 		GameObject.Find ("shapes (1)1").GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, 0);
 		GameObject.Find ("shapes (2)1").GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, 0);
 		GameObject.Find ("shapes (3)1").GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, 0);
-		adsManager.Instance.showAdmobIntertitial();
+		adsManager.Instance.showAdmobInterstitial();
 		GameManager.Instance.Arrcount = 5;
 	}
 

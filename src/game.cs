@@ -13,9 +13,9 @@ public class game : MonoBehaviour {
 
 				thisAudio = GetComponent<AudioSource> ();
 				Invoke ("nextScene", 4f);
-		adsManager.Instance.intializeAllAds();
+		adsManager.Instance.initializeAllAds();
 		adsManager.Instance.visibleAdmob();
-		adsManager.Instance.showAdmobIntertitial();
+		adsManager.Instance.showAdmobInterstitial();
 	}
 	
 	// Update is called once per frame
@@ -55,7 +55,7 @@ public class game : MonoBehaviour {
 				controlBtn.SetActive (false);
 				iTween.MoveTo (GameObject.Find ("soapBowl"), iTween.Hash ("x", 19.51f, "time", 4f, "easeType", "spring", "onComplete", "nextLevel", "oncompletetarget", this.gameObject));
 				iTween.MoveTo (GameObject.Find ("logo"), iTween.Hash ("y", 1.71f, "islocal", true, "easeType",iTween.EaseType.easeInOutBounce, "time", 0.6f));
-		adsManager.Instance.showAdmobIntertitial();
+		adsManager.Instance.showAdmobInterstitial();
 
 		}
 

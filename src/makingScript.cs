@@ -16,7 +16,7 @@ public class makingScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		adsManager.Instance.showAdmobIntertitial();
+		adsManager.Instance.showAdmobInterstitial();
 		thisAudio = GetComponent<AudioSource>();
 		addDrag(items[count]);
 		blinking(items[count]);

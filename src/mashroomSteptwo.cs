@@ -28,7 +28,7 @@ public class mashroomSteptwo : MonoBehaviour
 		GameObject.Find ("next").GetComponent<MeshRenderer> ().enabled = false;
 		GameManager.Instance.Arrcount = 2;
 		StartCoroutine (enableToolS ());
-		adsManager.Instance.showAdmobIntertitial ();
+		adsManager.Instance.showAdmobInterstitial ();
 
 	}
 
@@ -337,7 +337,7 @@ public class mashroomSteptwo : MonoBehaviour
 				StartCoroutine (updateNextTool (0f));
 				}
 
-		void CallParticleSytem()
+		void CallParticleSystem()
 		{
 				if(GameManager.Instance.selectedFlavour == 3)
 				{

@@ -9,7 +9,7 @@ public abstract class Scene
 	// the title's ads come first, as in the game; then an empty scene with a camera at the origin
 	protected Scene()
 	{
-		adsManager.Instance.intializeAllAds();
+		adsManager.Instance.initializeAllAds();
 		Engine.Reset();
 		Make("Main Camera").AddComponent<Camera>();
 	}
