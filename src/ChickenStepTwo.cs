@@ -85,7 +85,7 @@ public class ChickenStepTwo : MonoBehaviour
 			"onComplete", "peaMove", "oncompletetarget", gameObject));
 	}
 
-	IEnumerator Tool3Fun (float time)
+	IEnumerator bringNextPod (float time)
 	{
 		yield return new WaitForSeconds (time);
 
@@ -139,7 +139,7 @@ public class ChickenStepTwo : MonoBehaviour
 			}
 
 			if (PeaPatch < 4) {
-				StartCoroutine (Tool3Fun (0.5f));
+				StartCoroutine (bringNextPod (0.5f));
 			}
 		}
 	}
@@ -165,7 +165,7 @@ public class ChickenStepTwo : MonoBehaviour
 		obj.GetComponent<tk2dSpriteAnimator> ().AnimationCompleted = onAnimationCompleted;
 	}
 
-	void onAnimationCompleted (tk2dSpriteAnimator obj1, tk2dSpriteAnimationClip obj2)
+	void onAnimationCompleted (tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip)
 	{
 		bowlMaterials (GameObject.Find ("bowlItem" + count));
 
@@ -223,9 +223,9 @@ public class ChickenStepTwo : MonoBehaviour
 	}
 		
 
-	void blinking (GameObject obj1)
+	void blinking (GameObject obj)
 	{		
-		iTween.ScaleTo (obj1, iTween.Hash ("x", 0.9f, "y", 0.9f, "easeType", iTween.EaseType.spring, "loopType", iTween.LoopType.pingPong, "time", 0.4f));
+		iTween.ScaleTo (obj, iTween.Hash ("x", 0.9f, "y", 0.9f, "easeType", iTween.EaseType.spring, "loopType", iTween.LoopType.pingPong, "time", 0.4f));
 
 	}
 

@@ -14,7 +14,7 @@ public class Drag : MonoBehaviour {
 	private bool isWhisker;
 	private bool isBowlDone;
 	private bool isBlenderDone;
-	private int temp;
+	private int initialSortingOrder;
 
 	private bool isMain;
 	private float value;
@@ -33,7 +33,7 @@ public class Drag : MonoBehaviour {
         {
             ActionDownEvent();
         }
-        temp = this.gameObject.GetComponent<MeshRenderer>().sortingOrder;
+        initialSortingOrder = this.gameObject.GetComponent<MeshRenderer>().sortingOrder;
 		if (GameManager.Instance.Arrcount == 5)
 		{
 			if(this.gameObject == GameObject.Find("Tool2"))
@@ -116,7 +116,7 @@ public class Drag : MonoBehaviour {
 				GameObject.Find("Pointer").GetComponent<MeshRenderer>().enabled = false;
 			}
         }
-        this.gameObject.GetComponent<MeshRenderer>().sortingOrder = temp;
+        this.gameObject.GetComponent<MeshRenderer>().sortingOrder = initialSortingOrder;
         
         if(GameManager.Instance.Arrcount == 2)
         {

@@ -78,10 +78,10 @@ public class Scene4 : MonoBehaviour {
         }
 		if ((Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetMouseButtonDown(0))
         {
-			RaycastHit hit1;
-			Ray ray1 = Camera.main.ScreenPointToRay (Input.mousePosition);
-			if (Physics.Raycast(ray1, out hit1) && Input.GetMouseButtonDown(0)) {
-				if (hit1.transform.name.Contains("donutMaterial")) {
+			RaycastHit hit;
+			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
+			if (Physics.Raycast(ray, out hit) && Input.GetMouseButtonDown(0)) {
+				if (hit.transform.name.Contains("donutMaterial")) {
                     if (dialgueCategory == "candies (" || dialgueCategory == "topping (")
                     {
 						if (isDialogueDisable) {
@@ -412,13 +412,13 @@ public class Scene4 : MonoBehaviour {
         if (isCheese) {
 			isCheese = false;
 			yield return new WaitForSeconds (0.7f);
-			GameObject[] go1 = GameObject.FindGameObjectsWithTag ("cheese");
-			foreach (GameObject enemy in go1) {
-				enemy.transform.localScale = new Vector3 (0, 0, 0);
-				enemy.GetComponent<tk2dSprite>().Collection = GameObject.Find ("PizzaCheese").GetComponent<tk2dSprite> ().Collection;
-				enemy.GetComponent<tk2dSprite>().SetSprite ("meltedcheese_03");
-				iTween.ScaleTo (enemy, iTween.Hash ("x", 1f, "y", 1f, "z", 1f, "easeType", iTween.EaseType.linear, "time", 2f));
-				enemy.GetComponent<tk2dSprite>().SortingOrder = 15;
+			GameObject[] cheeses = GameObject.FindGameObjectsWithTag ("cheese");
+			foreach (GameObject cheese in cheeses) {
+				cheese.transform.localScale = new Vector3 (0, 0, 0);
+				cheese.GetComponent<tk2dSprite>().Collection = GameObject.Find ("PizzaCheese").GetComponent<tk2dSprite> ().Collection;
+				cheese.GetComponent<tk2dSprite>().SetSprite ("meltedcheese_03");
+				iTween.ScaleTo (cheese, iTween.Hash ("x", 1f, "y", 1f, "z", 1f, "easeType", iTween.EaseType.linear, "time", 2f));
+				cheese.GetComponent<tk2dSprite>().SortingOrder = 15;
 			}
 		}
         StartCoroutine(changeOpacity(0.01f));

@@ -91,7 +91,7 @@ public class StepTwo : MonoBehaviour
 		iTween.MoveTo(GameObject.Find("bowl"), iTween.Hash("x", 0.5595913f, "islocal", true, "time", 1f, "onComplete", "peaMove", "oncompletetarget", gameObject));
 	}
 
-	private IEnumerator Tool3Fun(float time)
+	private IEnumerator bringNextPod(float time)
 	{
 		yield return new WaitForSeconds(time);
 		iTween.MoveTo(peaObj, iTween.Hash("x", 0.744503f, "islocal", true, "time", 0.3f, "easeType", "linear", "onComplete", string.Empty, "oncompletetarget", gameObject));
@@ -142,7 +142,7 @@ public class StepTwo : MonoBehaviour
 		}
 		if (PeaPatch < 4)
 		{
-			StartCoroutine(Tool3Fun(0.5f));
+			StartCoroutine(bringNextPod(0.5f));
 		}
 	}
 
@@ -166,7 +166,7 @@ public class StepTwo : MonoBehaviour
 		obj.GetComponent<tk2dSpriteAnimator>().AnimationCompleted = onAnimationCompleted;
 	}
 
-	private void onAnimationCompleted(tk2dSpriteAnimator obj1, tk2dSpriteAnimationClip obj2)
+	private void onAnimationCompleted(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip)
 	{
 	}
 
@@ -231,9 +231,9 @@ public class StepTwo : MonoBehaviour
 		Destroy(obj.GetComponent<BoxCollider>());
 	}
 
-	private void blinking(GameObject obj1)
+	private void blinking(GameObject obj)
 	{
-		iTween.ScaleTo(obj1, iTween.Hash("x", 0.9f, "y", 0.9f, "easeType", iTween.EaseType.spring, "loopType", iTween.LoopType.pingPong, "time", 0.4f));
+		iTween.ScaleTo(obj, iTween.Hash("x", 0.9f, "y", 0.9f, "easeType", iTween.EaseType.spring, "loopType", iTween.LoopType.pingPong, "time", 0.4f));
 	}
 
 	private void bowlMaterials(GameObject obj)

@@ -49,7 +49,7 @@ public class bakeScene : MonoBehaviour
 		GameObject.Find("bakingItem1").GetComponent<tk2dSpriteAnimator>().AnimationCompleted = onAnimationCompleted;
 	}
 
-	private void onAnimationCompleted(tk2dSpriteAnimator obj1, tk2dSpriteAnimationClip obj2)
+	private void onAnimationCompleted(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip)
 	{
 		StartCoroutine(openOvenDoor(0.6f));
 	}
@@ -74,9 +74,9 @@ public class bakeScene : MonoBehaviour
 		Destroy(obj.GetComponent<BoxCollider>());
 	}
 
-	private void blinking(GameObject obj1)
+	private void blinking(GameObject obj)
 	{
-		iTween.ScaleTo(obj1, iTween.Hash("x", 1.1f, "y", 1.1f, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong, "time", 0.4f));
+		iTween.ScaleTo(obj, iTween.Hash("x", 1.1f, "y", 1.1f, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong, "time", 0.4f));
 	}
 
 	public void backBtn()

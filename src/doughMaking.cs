@@ -147,10 +147,10 @@ private void resetHand(){
 
 int doughCount=0;
 
-void blinking(GameObject obj1){
+void blinking(GameObject obj){
 
-iTween.Stop(obj1);
-iTween.ScaleTo(obj1,iTween.Hash("x",1.1f,"y",1.1f,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong,"time",0.4f));
+iTween.Stop(obj);
+iTween.ScaleTo(obj,iTween.Hash("x",1.1f,"y",1.1f,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong,"time",0.4f));
 
 }
 int steamCount=0;

@@ -83,16 +83,16 @@ public class game : MonoBehaviour {
 	
 	
 	//particle effect
-	public IEnumerator particleFunc(GameObject particlsysm){
+	public IEnumerator particleFunc(GameObject particles){
 		
-		iTween.MoveTo(particlsysm,iTween.Hash("x",-1.91f,"y",-6.83f,"time",1f,"easeType","linear"));
-		
-		yield return new WaitForSeconds(1.1f);
-		
-		iTween.MoveTo(particlsysm,iTween.Hash("x",5.53f,"y",0.61f,"time",1f,"easeType","linear"));
+		iTween.MoveTo(particles,iTween.Hash("x",-1.91f,"y",-6.83f,"time",1f,"easeType","linear"));
 		
 		yield return new WaitForSeconds(1.1f);
-		iTween.MoveTo(particlsysm,iTween.Hash("x",-1.91f,"y",-6.83f,"time",1f,"easeType","linear"));
+		
+		iTween.MoveTo(particles,iTween.Hash("x",5.53f,"y",0.61f,"time",1f,"easeType","linear"));
+		
+		yield return new WaitForSeconds(1.1f);
+		iTween.MoveTo(particles,iTween.Hash("x",-1.91f,"y",-6.83f,"time",1f,"easeType","linear"));
 	}
 	
 	

@@ -82,7 +82,7 @@ public class makingScript : MonoBehaviour {
 		obj.GetComponent<tk2dSpriteAnimator>().AnimationCompleted = onAnimationCompleted;		
 	}
 	
-	private void onAnimationCompleted(tk2dSpriteAnimator obj1, tk2dSpriteAnimationClip obj2)
+	private void onAnimationCompleted(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip)
 	{
 		bowlMaterials(GameObject.Find("bowlItem" + count));
 		StartCoroutine(updateNextTool(0));
@@ -129,9 +129,9 @@ public class makingScript : MonoBehaviour {
 		Destroy(obj.GetComponent<BoxCollider>());
 	}
 
-	void blinking(GameObject obj1)
+	void blinking(GameObject obj)
 	{
-		iTween.ScaleTo(obj1,iTween.Hash("x",1.1f,"y",1.1f,"easeType", iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong,"time",0.4f));
+		iTween.ScaleTo(obj,iTween.Hash("x",1.1f,"y",1.1f,"easeType", iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong,"time",0.4f));
 	}
 	void bowlMaterials(GameObject obj)
 	{

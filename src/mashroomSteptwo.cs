@@ -97,7 +97,7 @@ public class mashroomSteptwo : MonoBehaviour
 		                                                     gameObject));
 	}
 
-	IEnumerator Tool3Fun(float time)
+	IEnumerator bringNextPod(float time)
 	{
 		yield return new WaitForSeconds (time);
 		iTween.MoveTo (peaObj, iTween.Hash ("x",0.744503f, "islocal", true, "time", 0.3f, "easeType", "linear",
@@ -148,7 +148,7 @@ public class mashroomSteptwo : MonoBehaviour
 			}
 
 			if(PeaPatch<4){
-				StartCoroutine (Tool3Fun(0.5f));
+				StartCoroutine (bringNextPod(0.5f));
 
 			}
 
@@ -182,7 +182,7 @@ public class mashroomSteptwo : MonoBehaviour
 	}
 
 
-	void onAnimationCompleted(tk2dSpriteAnimator obj1,tk2dSpriteAnimationClip obj2)
+	void onAnimationCompleted(tk2dSpriteAnimator animator,tk2dSpriteAnimationClip clip)
 	{	
 
 		emitSpark ();
@@ -237,9 +237,9 @@ public class mashroomSteptwo : MonoBehaviour
 
 
 
-	void blinking(GameObject obj1)
+	void blinking(GameObject obj)
 	{
-		iTween.ScaleTo (obj1, iTween.Hash ("x", .9f, "y", .9f, "easeType", iTween.EaseType.spring, "loopType",
+		iTween.ScaleTo (obj, iTween.Hash ("x", .9f, "y", .9f, "easeType", iTween.EaseType.spring, "loopType",
 		                                   iTween.LoopType.pingPong, "time", .4f));
 
 	}
