@@ -120,10 +120,9 @@ private void resetHand(){
 			 	objToIntersect[count].GetComponent<BoxCollider>().enabled=false;
  				pointer.GetComponent<MeshRenderer>().enabled=false;
 				tool.SetActive(false);
-				int temp=count+1;
 				if(count<3){
 					shapes[itemSelected].transform.GetChild(count).GetComponent<MeshRenderer>().enabled=true;
-					GameObject.Find("Dough111").GetComponent<tk2dSprite>().SetSprite("patch"+itemSelected+temp);
+					GameObject.Find("Dough111").GetComponent<tk2dSprite>().SetSprite("patch"+itemSelected+(count+1));
  					count++;
 				  updatePositions();
 					StartCoroutine(showMoulds());

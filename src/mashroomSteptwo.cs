@@ -42,7 +42,7 @@ public class mashroomSteptwo : MonoBehaviour
 				
 		for (int i=1; i<=1; i++) {
 			if (!isCollide) {
-				if ((items [count].GetComponent<BoxCollider> ()).bounds.Intersects ((GameObject.Find ("bowl").GetComponent<BoxCollider> ()).bounds)) {
+				if (items [count].GetComponent<BoxCollider> ().bounds.Intersects (GameObject.Find ("bowl").GetComponent<BoxCollider> ().bounds)) {
 					iTween.Stop (items [count]);
 					isCollide = true;
 					removeDrag (items [count]);
