@@ -47,7 +47,7 @@ public class LevelSelection : MonoBehaviour
 		Preferences.Instance.Level = LevelNumber;
 		GameManager.Instance.selectedFlavour = LevelNumber;
 		Debug.Log ("selected flavour" + GameManager.Instance.selectedFlavour);
-		StartDialog ();
+		StartActivityIndicator ();
 		StartCoroutine (openScene());
 		}
 
@@ -67,7 +67,7 @@ public class LevelSelection : MonoBehaviour
 		Application.LoadLevel (0);
 	}
 
-	public static void StartDialog ()
+	public static void StartActivityIndicator ()
 	{
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.InversedLarge);
 		Handheld.StartActivityIndicator();

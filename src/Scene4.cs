@@ -456,7 +456,7 @@ public class Scene4 : MonoBehaviour {
         picCount = Directory.CreateDirectory(Application.persistentDataPath + "/" + folder).GetFiles().Length;
         Application.CaptureScreenshot(folder + "/pic" + picCount + ".png");
         imageStr = Application.persistentDataPath + "/" + folder + "/pic" + picCount + ".png";
-        LevelSelection.StartDialog();
+        LevelSelection.StartActivityIndicator();
         isCaptureStarted = true;
     }
 
